@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Microsoft.Practices.ServiceLocation;
 using Terra.Managment;
 
 namespace TerraActivator
@@ -15,6 +16,7 @@ namespace TerraActivator
       Application.EnableVisualStyles();
       // Must run before any window or message box exists; GetHaspID below may already show one.
       Application.SetCompatibleTextRenderingDefault(false);
+      ServiceManager.Services.AddService(new ErrorService());
       // Read once up front; 0 means no key was read or the user stopped retrying.
       decimal haspId = GetHaspID();
       string cmd = args != null && args.Length > 0 ? args[0] : string.Empty;
@@ -26,6 +28,7 @@ namespace TerraActivator
         // No argument or an unknown one falls back to plain activation.
         default: ActivateLicense(haspId); break;
       }
+      ServiceManager.Services.UnloadAllServices();
     }
     /// <summary>
     /// Zistuje HaspID ak nie je možné získať pôvodnu ID tak urobi test ključa a znovu sa pokusi

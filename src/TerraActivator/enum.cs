@@ -41,6 +41,7 @@ namespace TerraActivator
     /// </summary>
     Information,
     Error,
+    Alert,
     None
   }
 }

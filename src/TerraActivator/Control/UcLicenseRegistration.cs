@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TerraActivator.Managment;
 using Terra.Managment;
 
 namespace TerraActivator.Control
