@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -118,6 +119,11 @@ namespace TerraActivator.Tests
             PointClientAt(_server.Url);
         }
 
+        public string Url
+        {
+            get { return _server.Url; }
+        }
+
         public static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -180,11 +186,32 @@ namespace TerraActivator.Tests
             MachineTest.Field<Button>(form, button).PerformClick();
         }
 
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts to the thread that made the first control,
+        /// so every test's UI runs on this one thread, as it would in the program.
+        /// </summary>
+        private static readonly BlockingCollection<Action> UiThread = StartUiThread();
+
+        private static BlockingCollection<Action> StartUiThread()
+        {
+            var work = new BlockingCollection<Action>();
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return work;
+        }
+
         public void Run(Action program)
         {
             Exception failure = null;
             bool timedOut = false;
-            Thread thread = new Thread(() =>
+            ManualResetEventSlim finished = new ManualResetEventSlim();
+            UiThread.Add(() =>
             {
                 DateTime deadline = DateTime.Now.AddSeconds(60);
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -196,6 +223,7 @@ namespace TerraActivator.Tests
                     if (DateTime.Now > deadline)
                     {
                         timedOut = true;
+                        Messages.Add("still open: " + top.GetType().Name);
                         top.Close();
                         return;
                     }
@@ -223,10 +251,9 @@ namespace TerraActivator.Tests
                     failure = ex;
                 }
                 timer.Dispose();
+                finished.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            finished.Wait();
             if (failure != null)
                 throw new Exception("The program failed: " + failure.Message, failure);
             Assert.False(timedOut, "A window stayed open; messages: " + string.Join(" | ", Messages));

@@ -131,6 +131,7 @@ namespace Terra.Managment
             }
             // The response is parsed after the service is disposed. An exception from LoadFromXml
             // leaves this method, because it is outside both catches.
+            string request = _license.GetXml();
             _license.LoadFromXml(soapResult);
             if (!_license.IsValidSaign())
             {
@@ -148,6 +149,8 @@ namespace Terra.Managment
                     case -3: _message = "Prekročený počet aktivácií, kontaktujte dodávateľa aplikácie.";
                         break;
                 }
+                // A refusal carries no KEY: the request stays for a request file or a new try.
+                _license.LoadFromXml(request);
                 return false;
             }
             return true;
