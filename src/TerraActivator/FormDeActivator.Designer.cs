@@ -47,7 +47,7 @@ namespace TerraActivator
       // 
       this.ucProxyServer.Location = new System.Drawing.Point(15, 18);
       this.ucProxyServer.Name = "ucProxyServer";
-      this.ucProxyServer.Size = new System.Drawing.Size(425, 126);
+      this.ucProxyServer.Size = new System.Drawing.Size(500, 126);
       this.ucProxyServer.TabIndex = 0;
       // 
       // btnYes
