@@ -68,8 +68,9 @@ namespace TerraActivator.Tests
         }
 
         [Fact]
-        public void RegistrationPanelRefusesIncompleteDataAndBackReturnsToWelcome()
+        public void RegistrationPanelRefusesIncompleteDataAndKeepsItAfterBack()
         {
+            string refilled = null;
             Ui ui = new Ui()
                 .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Welcome), f => Ui.Click(f, "btnContinue"))
                 .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Registration), f => Ui.Click(f, "btnViaNetwork"))
@@ -91,11 +92,18 @@ namespace TerraActivator.Tests
                 })
                 .Answer(DialogResult.OK)
                 .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Registration), f => Ui.Click(f, "btnBack"))
-                .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Welcome), f => Ui.Click(f, "btnEsc"));
+                .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Welcome), f => Ui.Click(f, "btnContinue"))
+                .When<FormActivatorNew>(f => Ui.Shows(f, AFormType.Registration), f =>
+                {
+                    refilled = Field<TextBox>(Panel(f), "txtLastName").Text + " " + Field<TextBox>(Panel(f), "txtPwd1").Text
+                        + " " + Field<CheckBox>(Panel(f), "checkBox1").Checked;
+                    Ui.Click(f, "btnEsc");
+                });
 
             ui.Run(() => RunProgram("-i"));
 
             Assert.Equal(new[] { "Nie sú vyplnené povinné údaje", "Neplatný email.", "Heslá sa nezhodujú." }, ui.Messages);
+            Assert.Equal("Novák heslo False", refilled);
         }
 
         [Fact]

@@ -14,7 +14,8 @@ namespace TerraActivator.Control
 		/// <summary>
 		/// Hides the registration panel when registration is not allowed. Otherwise it refills the
 		/// fields from the stored registration. Each assignment fires TextChanged, which rebuilds
-		/// Activate.Registration from whatever the fields hold at that moment.
+		/// Activate.Registration from whatever the fields hold at that moment, so the stored one is
+		/// read from a local copy.
 		/// </summary>
 		public override void Initialize()
 		{
@@ -26,15 +27,16 @@ namespace TerraActivator.Control
 
 			if (Activate.CanRegistration) 
 			{
-				if (Activate.Registration != null)
+				var registration = Activate.Registration;
+				if (registration != null)
 				{
-					txtEmail.Text = Activate.Registration.Email;
-					txtTitle.Text = Activate.Registration.Title;
-					txtFirstName.Text = Activate.Registration.FirstName;
-					txtLastName.Text = Activate.Registration.LastName;
-					checkBox1.Checked = Activate.Registration.IsEmailValid;
-					txtPwd1.Text = Activate.Registration.Password;
-					txtPwd2.Text = Activate.Registration.Password;
+					txtEmail.Text = registration.Email;
+					txtTitle.Text = registration.Title;
+					txtFirstName.Text = registration.FirstName;
+					txtLastName.Text = registration.LastName;
+					checkBox1.Checked = registration.HasSendEmail;
+					txtPwd1.Text = registration.Password;
+					txtPwd2.Text = registration.Password;
 				}
 
 				// CheckedChanged fires only when the value changes, so EnableUpdate is also called
