@@ -17,7 +17,15 @@ namespace TerraActivator
     {
       if (ucProxyServer.CanProxyServer && !ucProxyServer.Test())
         return;
-      ucProxyServer.SaveProxy();
+      try
+      {
+        ucProxyServer.SaveProxy();
+      }
+      catch (ApplicationException ex)
+      {
+        MessageBox.Show(this, ex.Message, "Proxy server", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
       this.DialogResult = DialogResult.Yes;
     }
 

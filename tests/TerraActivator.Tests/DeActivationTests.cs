@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TerraActivator.Control;
@@ -44,6 +45,29 @@ namespace TerraActivator.Tests
             ui.Run(() => RunProgram("-r"));
 
             Assert.Equal(new[] { "Nepodarilo sa načítať licenciu pre hardwarový kľúč 131077" }, ui.Messages);
+        }
+
+        [Fact]
+        public void AProxyThatCannotBeSavedIsReportedAndTheQuestionStaysOpen()
+        {
+            // Mono keeps HKLM\Software\TALNENIX in this folder; a file in its place makes the machine-wide write fail.
+            string machineKey = "/etc/mono/registry/LocalMachine/software/talnenix";
+            File.WriteAllText(machineKey, "");
+            try
+            {
+                Ui ui = new Ui()
+                    .When<FormDeActivator>(f => true, f => Answer(f, true, "3128", "btnYes"))
+                    .Answer(DialogResult.OK)
+                    .When<FormDeActivator>(f => true, f => Answer(f, true, "3128", "btnNo"));
+
+                ui.Run(() => RunProgram("-r"));
+
+                Assert.StartsWith("Nastala chyba pri zápise nastavení proxy servera do registra.", Assert.Single(ui.Messages));
+            }
+            finally
+            {
+                File.Delete(machineKey);
+            }
         }
 
         [Fact]

@@ -278,7 +278,6 @@ namespace Terra.Managment
                 Monitor.Enter(_lock);
                 string winFolder = @"Software\TALNENIX\Terra";
                 RegistryKey key_machine = Registry.LocalMachine.OpenSubKey(winFolder, false);
-                // If the License subkey is missing, key_machine is never closed on this path.
                 if (key_machine != null)
                 {
                     var key_license = key_machine.OpenSubKey("License", true);
@@ -295,8 +294,8 @@ namespace Terra.Managment
                             }
                         }
                         key_license.Close();
-                        key_machine.Close();
                     }
+                    key_machine.Close();
                 }
                 // Runs even when nothing existed under HKLM, so per-user data is always cleared.
                 RemoveLicenseFromCurrentUser();
@@ -424,8 +423,9 @@ namespace Terra.Managment
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException(string.Format("Nastala chyba pri zápise nastavení proxy servera do registra.{0}", e.Message));
             }
             finally
             {
@@ -525,6 +525,7 @@ namespace Terra.Managment
                         key_license.Close();
                         key_user.DeleteSubKey("License");
                     }
+                    key_user.Close();
                 }
             }
             catch (Exception)

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace TerraActivator.Control
@@ -24,7 +25,15 @@ namespace TerraActivator.Control
         {
             if (ucProxyServer.CanProxyServer && !ucProxyServer.Test())
                 return false;
-            ucProxyServer.SaveProxy();
+            try
+            {
+                ucProxyServer.SaveProxy();
+            }
+            catch (ApplicationException ex)
+            {
+                MessageBox.Show(this.ParentForm, ex.Message, "Proxy server", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             return true;
         }
     }
