@@ -52,6 +52,7 @@ namespace TerraActivator.Tests
         {
             // Mono keeps HKLM\Software\TALNENIX in this folder; a file in its place makes the machine-wide write fail.
             string machineKey = "/etc/mono/registry/LocalMachine/software/talnenix";
+            Directory.CreateDirectory(Path.GetDirectoryName(machineKey));
             File.WriteAllText(machineKey, "");
             try
             {
