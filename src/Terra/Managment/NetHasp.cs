@@ -30,10 +30,8 @@ namespace Terra.Managment
     private int laststatus4;
     #endregion Internal private properties - vnutorne private premene
 
-    #region Called members
     public int passw1;
     public int passw2;
-    #endregion Called members
 
     #region Constructor - konstruktor
     /// <param name="passwOne">Parameter 1 pri zavolaní metód NetHasp.</param>
