@@ -395,7 +395,7 @@ namespace TerraActivator
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Back is shown only after a failure, so the user can retry from Welcome.
-            this.SetButtons(true, false, false, false, false, _base.Result.State == ActivatorStatus.Success ? false : true);          
+            this.SetButtons(true, false, false, false, false, _base.Result.State != ActivatorStatus.Success);          
             _base.Completed();
         }
 
