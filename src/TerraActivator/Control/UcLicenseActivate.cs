@@ -53,13 +53,11 @@ namespace TerraActivator.Control
 
         private System.Drawing.Image GetImage(ActivatorStatus status)
         {
-            System.Drawing.Image image = null;
-
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(imageList1.Images[0]);
             for (int i = 0; i < bitmap.Width; i++)
                 for (int j = 0; j < bitmap.Height; j++)
                     bitmap.SetPixel(i, j, System.Drawing.Color.White);
-            image = bitmap;
+            System.Drawing.Image image = bitmap;
 
             switch (status)
             {
