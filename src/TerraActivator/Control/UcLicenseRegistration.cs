@@ -83,7 +83,7 @@ namespace TerraActivator.Control
 						}
 					}
 
-					if (!(result))
+					if (!result)
 						MessageBox.Show(this.ParentForm, err, "Registrácia", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 
