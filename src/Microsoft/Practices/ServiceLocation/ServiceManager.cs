@@ -49,8 +49,8 @@ namespace Microsoft.Practices.ServiceLocation
         /// </summary>
         private bool IsInstanceOfType(System.Type type, IService service)
         {
-            System.Type type2 = service.GetType();
-            System.Type[] ifaces = type2.GetInterfaces();
+            System.Type serviceClass = service.GetType();
+            System.Type[] ifaces = serviceClass.GetInterfaces();
             foreach (System.Type iface in ifaces)
             {
                 if (iface == type)
@@ -60,13 +60,13 @@ namespace Microsoft.Practices.ServiceLocation
             }
             do
             {
-                if (type == type2)
+                if (type == serviceClass)
                 {
                     return true;
                 }
-                type2 = type2.BaseType;
+                serviceClass = serviceClass.BaseType;
 
-            } while (type2 != typeof(object));
+            } while (serviceClass != typeof(object));
             return false;
         }
 
