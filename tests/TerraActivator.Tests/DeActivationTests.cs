@@ -84,7 +84,7 @@ namespace TerraActivator.Tests
                     .When<FormDeActivator>(f => true, f =>
                     {
                         UcProxyServer settings = Field<UcProxyServer>(f, "ucProxyServer");
-                        portError = Field<ErrorProvider>(settings, "_errorProvider1").GetError(Field<TextBox>(settings, "txtPort"));
+                        portError = Field<ErrorProvider>(settings, "_errorProvider").GetError(Field<TextBox>(settings, "txtPort"));
                         Answer(f, true, port, "btnYes");
                     })
                     .Answer(DialogResult.OK);

@@ -5,7 +5,7 @@ namespace TerraActivator.Control
 {
     public partial class UcProxyServer : UserControl
     {
-        private ErrorProvider _errorProvider1;
+        private ErrorProvider _errorProvider;
 
         public UcProxyServer()
         {
@@ -14,7 +14,7 @@ namespace TerraActivator.Control
             // Loads the saved proxy into the fields. The error provider is created afterwards;
             // Init does not use it.
             Init();
-            _errorProvider1 = new ErrorProvider();   
+            _errorProvider = new ErrorProvider();   
         }
         /// <summary>
         /// je povolene proxy server
@@ -32,10 +32,10 @@ namespace TerraActivator.Control
           
             // The port is the only field checked. It is checked even when the proxy is switched
             // off, and an empty port fails.
-            _errorProvider1.Clear();
+            _errorProvider.Clear();
             int n=0;
             if(! int.TryParse(txtPort.Text,out n)){
-                _errorProvider1.SetError(this.txtPort, "Port musí byť číslo!");
+                _errorProvider.SetError(this.txtPort, "Port musí byť číslo!");
               return false;      
             }
             return true;
@@ -71,7 +71,7 @@ namespace TerraActivator.Control
         private void txtPort_Enter(object sender, EventArgs e)
         {
             // Clears the port error once the user comes back to correct it.
-            _errorProvider1.Clear();
+            _errorProvider.Clear();
         }
     }
 }
