@@ -439,14 +439,13 @@ namespace Terra.Managment
         /// </summary>
         static RegistryKey OpenRegistryKey(RegistryKey keyRoot, bool write)
         {
-            string winFolder = RegCommonAppPath;
-            RegistryKey openKey = keyRoot.OpenSubKey(winFolder, write);
+            RegistryKey openKey = keyRoot.OpenSubKey(RegCommonAppPath, write);
 
             if (openKey == null)
             {
                 // Walks "Software", "TALNENIX", "Terra", "License" one level at a time, because a
                 // write-open of the full path fails while any part is missing.
-                string[] parts = winFolder.Split(new char[] { '\\' });
+                string[] parts = RegCommonAppPath.Split(new char[] { '\\' });
                 openKey = keyRoot;
                 foreach (var part in parts)
                 {
